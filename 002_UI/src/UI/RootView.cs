@@ -1,13 +1,10 @@
 using System;
-using Assets.Externals.Mokus.UnityUtils.Serialization.Unity;
 using Assets.Mokus.UnityTools.UnityExtensions;
 using Assets.Mokus.UnityUtils.UI;
 using Assets.Mokus.UnityUtils.UnityExtensions;
 using Assets.Mokus.UnityUtils.UnityUtils;
 using Constants;
 using Mokup.Scripts.Video;
-using Mokus.Interfaces;
-using Mokus.Serialization;
 using MokupFrames.Payment;
 using MokupFrames.Payment.Data;
 using Payments;

@@ -6,7 +6,6 @@ using Assets.Mokus.UnityUtils.UnityExtensions;
 using Mokup.Scripts.Video;
 using Mokus2D.Collections;
 using Assets.Mokus.UnityTools.UnityExtensions;
-using Mokus.Extensions;
 using Assets.Mokus.UnityUtils.Extensions;
 using UnityEngine.Events;
 using Assets.Mokus.UnityUtils.UI;

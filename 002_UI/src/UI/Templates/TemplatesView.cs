@@ -39,6 +39,7 @@ namespace UI.Templates
 				return;
 			}
 
+			_activeToggle = toggle;
 			var templateToggle = toggle.GetComponent<TemplateToggle>();
 			_templatesRepeater.Data = Data.ExportTemplates.GetTemplates(templateToggle.Group).ToList();
 			// Waits a frame so the list layout is rebuilt before scrolling back to the top.

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Assets.Telriren.UnityTools.Behaviour;
-using Assets.Telriren.UnityUtils.UnityExtensions;
+using Assets.Mokus.UnityUtils.UnityExtensions;
 using Constants;
 using Externals.Telriren.UnityUtils.UnityExtensions;
 using Mokup.Scripts.CameraControl;
