@@ -33,12 +33,13 @@ namespace Mokup.Scripts.Video
 		}
 
 		/// <summary>
-		/// Shows the template's foreground of that colour (foreground.png where the colour is null).
+		/// Shows the template's foreground of that colour: foreground.png for its default colour or none.
 		/// </summary>
 		public void SetTemplate(TemplateData template, string color)
 		{
 			Initialize();
-			_images.SetTexures(null, TemplateTextures.GetTexture(Path.Combine(template.Folder, ForegroundFormat.FormatThis(color))));
+			var file = ForegroundFormat.FormatThis(color == template.Config.DefaultColor ? null : color);
+			_images.SetTexures(null, TemplateTextures.GetTexture(Path.Combine(template.Folder, file)));
 		}
 
 		public void SetPhoto(Texture2D photo)
