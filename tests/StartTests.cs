@@ -8,14 +8,15 @@ namespace Tests
 {
 	public class StartTests
 	{
+		private static readonly string DeviceIdApp = Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "DeviceIdApp", "DeviceIdApp.dll");
+
 		[Fact]
 		public void DeviceIdAppPrintsTheSameIdOnEveryRun()
 		{
-			var dll = Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "DeviceIdApp", "DeviceIdApp.dll");
-			var id = App.RunProgram("dotnet", "", dll);
+			var id = App.RunProgram("dotnet", "", DeviceIdApp);
 			Assert.Single(id.Split('\n', StringSplitOptions.RemoveEmptyEntries));
 			Assert.NotEmpty(id.Trim());
-			Assert.Equal(id, App.RunProgram("dotnet", "", dll));
+			Assert.Equal(id, App.RunProgram("dotnet", "", DeviceIdApp));
 		}
 
 		[Fact]
@@ -43,8 +44,7 @@ namespace Tests
 				new[] { colors.normalColor, colors.highlightedColor, colors.pressedColor, colors.disabledColor });
 
 			Assert.True(App.Run(() => PaymentUtil.DeviceId != null));
-			var dll = Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "DeviceIdApp", "DeviceIdApp.dll");
-			Assert.Equal(App.RunProgram("dotnet", "", dll).Trim(), PaymentUtil.DeviceId);
+			Assert.Equal(App.RunProgram("dotnet", "", DeviceIdApp).Trim(), PaymentUtil.DeviceId);
 		}
 
 		/// <summary>
