@@ -73,8 +73,17 @@ namespace Tests
 			Assert.True(App.Run(() => !App.Active("MainView/Notification"), "click MainView/Settings/Formats/gif", "click MainView/Settings/Formats/mp4"));
 			App.Run(() => true, "click MainView/ExportButton", canceled);
 			Assert.True(App.Run(() => !loading.IsInfinite && loading.Progress > 0));
-			Assert.True(App.Run(() => !loading.gameObject.activeSelf, "click MainView/Notification/CancelButton"));
+			Assert.True(App.Run(() => !loading.gameObject.activeSelf && !App.Active("MainView/Notification"), "click MainView/Notification/CancelButton"));
 			Assert.False(File.Exists(canceled));
+			Assert.Empty(Directory.GetFiles(temp));
+
+			// A cancel before the render starts saves nothing and reports nothing as saved.
+			Assert.True(App.Run(() => !loading.gameObject.activeSelf && !App.Active("MainView/Notification"), "click MainView/ExportButton", canceled, "click MainView/Notification/CancelButton"));
+			App.Run(() => true, "wait 0", "wait 0");
+			Assert.False(App.Active("MainView/Notification"));
+			Assert.False(File.Exists(canceled));
+			// A failed save still hides the loading bar and removes the temporary render.
+			Assert.True(App.Run(() => !loading.gameObject.activeSelf, "click MainView/ExportButton", "/no/such/folder/video.mp4"));
 			Assert.Empty(Directory.GetFiles(temp));
 		}
 	}

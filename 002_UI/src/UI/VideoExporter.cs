@@ -72,29 +72,36 @@ namespace UI
 				{
 					await SaveFinalFile(resultFile, fileName);
 				}
+				else
+				{
+					success = false;
+				}
 			}
 			catch (TaskCanceledException)
 			{
-				// Only a cancellation is swallowed; other exceptions propagate without cleanup
+				// Only a cancellation is swallowed; other exceptions propagate after the cleanup
 				// below.
 				success = false;
 			}
-
-			_saveVideoFileTask = null;
-			// The temporary render is removed whether saving succeeded or was cancelled; deletion
-			// failures are ignored.
-			try
+			finally
 			{
-				if (resultFile != null && File.Exists(resultFile))
+				_saveVideoFileTask = null;
+				// The temporary render is removed whether saving succeeded, failed or was cancelled;
+				// deletion failures are ignored.
+				try
 				{
-					File.Delete(resultFile);
+					if (resultFile != null && File.Exists(resultFile))
+					{
+						File.Delete(resultFile);
+					}
 				}
-			}
-			catch (Exception)
-			{
+				catch (Exception)
+				{
+				}
+
+				HideLoading();
 			}
 
-			HideLoading();
 			return success;
 		}
 
