@@ -77,7 +77,8 @@ namespace Tests
 			Assert.False(File.Exists(canceled));
 			Assert.Empty(Directory.GetFiles(temp));
 
-			// A cancel before the render starts saves nothing and reports nothing as saved.
+			// A cancel before the render starts saves nothing and reports nothing as saved, also in the
+			// frames after the notification has slid out, when a queued message would show.
 			Assert.True(App.Run(() => !loading.gameObject.activeSelf && !App.Active("MainView/Notification"), "click MainView/ExportButton", canceled, "click MainView/Notification/CancelButton"));
 			App.Run(() => true, "wait 0", "wait 0");
 			Assert.False(App.Active("MainView/Notification"));
